@@ -6,7 +6,7 @@ dotnet build -nologo -v q >/dev/null || exit 1
 exe=$PWD/bin/Debug/net48/ParseConsole.exe h=$(mktemp -d) p=0 f=0
 check() { if eval "$2"; then p=$((p+1)); else f=$((f+1)); echo "FAIL: $1"; fi; }
 mkdir "$h/w"
-out=$(printf '"cwd=" + (Get-Location).Path\n$env:PATH\n' | HOME=$h HOMEPATH=$h/w PATH=$PWD/stubs:$PATH mono "$exe" 2>&1 | cat)
+out=$(printf '"cwd=" + (Get-Location).Path\n$env:PATH\n' | HOME=$h HOMEPATH=$h/w PATH=$PWD/stubs:$PATH mono "$exe" 2>&1)
 for n in parse parseconsole; do
   check "$n.exe registered" 'tr -d "\n" <"$h/.mono/registry/CurrentUser/software/microsoft/windows/currentversion/app paths/$n.exe/values.xml" | grep -qF "name=\"\"type=\"string\">$exe<"'
 done
